@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// All behavior comes from AbstractDeactivation.
+/// </summary>
+public class Coral : AbstractDeactivation
+{
+    public override void Start()
+    {
+        base.Start();
+    }
+    public override void Update()
+    {
+        base.Update();
+    }
+}
