@@ -151,7 +151,7 @@ public class PlayerPrefsManager
 
     public void AddBucketPrice()
     {
-        PlayerPrefs.SetInt(Key.BucketPrice, PlayerPrefs.GetInt(Key.BucketPrice) + 1);
+        PlayerPrefs.SetInt(Key.BucketPrice, PlayerPrefs.GetInt(Key.BucketPrice, 1) + 1);
     }
 
     public int GetBucketPrice()
