@@ -249,9 +249,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Moves each body by its velocity, undoing the move on an axis where it would overlap a
-        /// solid collider, then sends OnTriggerEnter2D once and OnTriggerStay2D while an overlap
-        /// lasts, to both objects.
+        /// Moves each body by its velocity, one axis at a time, then sends OnTriggerEnter2D once
+        /// and OnTriggerStay2D while an overlap lasts, to both objects.
         /// </summary>
         private static void Physics(float step)
         {
@@ -262,19 +261,8 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Transform t = body.transform;
-                Vector3 start = t.position;
-                t.position = start + new Vector3(body.velocity.x * step, 0, 0);
-                if (Blocked(body.gameObject))
-                {
-                    t.position = start;
-                }
-                start = t.position;
-                t.position = start + new Vector3(0, body.velocity.y * step, 0);
-                if (Blocked(body.gameObject))
-                {
-                    t.position = start;
-                }
+                Move(body, new Vector3(body.velocity.x * step, 0, 0));
+                Move(body, new Vector3(0, body.velocity.y * step, 0));
                 foreach (Collider2D mine in body.gameObject.components.OfType<Collider2D>())
                 {
                     now.AddRange(colliders.Where(other => other.gameObject != body.gameObject && other.gameObject.activeInHierarchy && mine.Overlaps(other)).Select(other => (mine, other)));
@@ -287,6 +275,36 @@ namespace UnityEngine
                 Message(b.gameObject, message, a);
             }
             contacts = new HashSet<(Collider2D, Collider2D)>(now);
+        }
+
+        /// <summary>
+        /// A move that would overlap a solid collider goes only as far as the contact.
+        /// </summary>
+        private static void Move(Rigidbody2D body, Vector3 move)
+        {
+            Transform t = body.transform;
+            Vector3 start = t.position;
+            float free = 0;
+            float blocked = 1;
+            t.position = start + move;
+            if (!Blocked(body.gameObject))
+            {
+                return;
+            }
+            for (int halving = 0; halving < 12; halving++)
+            {
+                float half = (free + blocked) / 2;
+                t.position = start + move * half;
+                if (Blocked(body.gameObject))
+                {
+                    blocked = half;
+                }
+                else
+                {
+                    free = half;
+                }
+            }
+            t.position = start + move * free;
         }
 
         private static bool Blocked(GameObject g)

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public virtual string name { get; set; }
 
         /// <summary>
         /// Clones the whole hierarchy with the serialized fields (public or [SerializeField]) of
@@ -149,6 +149,13 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
+
+        public override string name
+        {
+            get => gameObject.name;
+            set => gameObject.name = value;
+        }
+
         public string tag => gameObject.tag;
 
         public T GetComponent<T>()
