@@ -282,6 +282,10 @@ namespace UnityEngine
         /// </summary>
         private static void Move(Rigidbody2D body, Vector3 move)
         {
+            if (move.magnitude == 0)
+            {
+                return;
+            }
             Transform t = body.transform;
             Vector3 start = t.position;
             float free = 0;

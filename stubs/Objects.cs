@@ -73,7 +73,6 @@ namespace UnityEngine
     {
         public string tag = "Untagged";
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelfField = true;
 
         /// <summary>
         /// The host builds objects with this; RectTransform among the types replaces the Transform.
@@ -98,19 +97,15 @@ namespace UnityEngine
         public Transform transform => (Transform)components[0];
         public bool activeInHierarchy { get; internal set; }
 
-        public bool activeSelf
-        {
-            get => activeSelfField;
-            internal set => activeSelfField = value;
-        }
+        public bool activeSelf { get; internal set; } = true;
 
         public void SetActive(bool value)
         {
-            if (activeSelfField == value)
+            if (activeSelf == value)
             {
                 return;
             }
-            activeSelfField = value;
+            activeSelf = value;
             Engine.Refresh(this);
         }
 
