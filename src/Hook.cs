@@ -307,7 +307,7 @@ public class Hook : MonoBehaviour
                 priceTextTMP.color = Color.red;
             else
             {
-                Color color = (Color)new Vector4(0f, 0.5372549f, 0.8156863f);
+                Color color = (Color)new Vector4(0f, 0.5372549f, 0.8156863f, 1f);
                 priceTextTMP.color = color;
             }
             priceTextTMP.text = "+" + collectedObjs[i].price.ToString() + "$";
@@ -523,8 +523,10 @@ public class Hook : MonoBehaviour
     IEnumerator FadeOutCatchedObject(GameObject gameObject, SpriteRenderer spriteRenderer, Sprite sprite)
     {
         HookObjsRoration.i.ActivateObj(sprite);
+        // Out of the hook's trigger while it fades, so OnTriggerStay2D does not catch it again.
+        gameObject.GetComponent<Collider2D>().enabled = false;
 
-        for (float f = 1f; f <= 0f; f -= 0.05f)
+        for (float f = 1f; f >= 0f; f -= 0.05f)
         {
             Color color = spriteRenderer.material.color;
             color.a = f;
@@ -536,6 +538,7 @@ public class Hook : MonoBehaviour
         color1.a = 0f;
         spriteRenderer.material.color = color1;
         gameObject.SetActive(false);
+        gameObject.GetComponent<Collider2D>().enabled = true;
     }
     #endregion
 }

@@ -265,7 +265,7 @@ namespace UnityEngine
                 Move(body, new Vector3(0, body.velocity.y * step, 0));
                 foreach (Collider2D mine in body.gameObject.components.OfType<Collider2D>())
                 {
-                    now.AddRange(colliders.Where(other => other.gameObject != body.gameObject && other.gameObject.activeInHierarchy && mine.Overlaps(other)).Select(other => (mine, other)));
+                    now.AddRange(colliders.Where(other => other.gameObject != body.gameObject && other.enabled && other.gameObject.activeInHierarchy && mine.Overlaps(other)).Select(other => (mine, other)));
                 }
             }
             foreach ((Collider2D a, Collider2D b) in now)

@@ -104,10 +104,6 @@ namespace UnityEngine
             this.z = z;
             this.w = w;
         }
-
-        public Vector4(float x, float y, float z) : this(x, y, z, 0)
-        {
-        }
     }
 
     public struct Color

@@ -87,11 +87,16 @@ public class JobTests
         game.Run("click play");
         game.WaitFor(State.Fishing);
 
-        game.Hang(TestGame.Fish(5));
+        GameObject fish = TestGame.Fish(5);
+        game.Hang(fish);
+        // It fades out over a few frames and is caught once.
+        Assert.InRange(fish.GetComponent<SpriteRenderer>().material.color.a, 0.1f, 0.99f);
+        game.Run("wait 0.5");
+        Assert.False(fish.activeInHierarchy);
 
         // Whatever else swam into the hook at the same time hangs beside it.
         string[] onHook = Regex.Match(game.Screen, "on hook: ([^|]*)").Groups[1].Value.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
-        Assert.Contains("03", onHook);
+        Assert.Single(onHook, s => s == "03");
         Assert.Contains("BucketLeft " + (3 - onHook.Count(s => s != "-")), game.Screen);
         Assert.Equal(1, TestGame.Saved("FishTrophyUnlocked3"));
     }
@@ -157,6 +162,11 @@ public class JobTests
         float y = TestGame.HookY;
 
         game.Run("wait 1");
+        Assert.Equal(y, TestGame.HookY);
+        // Settings opened from the pause window close back to it.
+        game.Run("click settings", "click closesettings", "wait 1");
+        Assert.Contains("Paused / BaitCasting", game.Screen);
+        Assert.Contains("PausedLabel PAUSED", game.Screen);
         Assert.Equal(y, TestGame.HookY);
         game.Run("click resume", "wait 1");
         Assert.Contains("Running", game.Screen);

@@ -44,7 +44,9 @@ public class RuleTests
         Assert.Equal(1, TestGame.Saved("FishTrophyUnlockedWarning"));
 
         game.Run("wait 60");
-        string[] prices = TestGame.Shown<TextMeshProUGUI>().Where(t => t.name == "PriceText").Select(t => t.text).ToArray();
+        TextMeshProUGUI[] texts = TestGame.Shown<TextMeshProUGUI>().Where(t => t.name == "PriceText").ToArray();
+        Assert.All(texts, t => Assert.Equal(1f, t.color.a));
+        string[] prices = texts.Select(t => t.text).ToArray();
         Assert.Equal(2, prices.Count(p => p == "+50$"));
         Assert.Contains("+300$", prices);
         Assert.Contains("+850$", prices);
@@ -70,6 +72,7 @@ public class RuleTests
         GameObject[] fish = Enumerable.Range(0, 4).Select(f => TestGame.Fish(1)).ToArray();
 
         game.Hang(fish);
+        game.Run("wait 0.5");
 
         Assert.Contains("BucketLeft 0", game.Screen);
         Assert.Contains("Pulling", game.Screen);
@@ -123,7 +126,6 @@ public class RuleTests
         fish.GetComponent<RectTransform>().anchoredPosition = new Vector2(-190, TestGame.HookY);
         GameObject gem = TestGame.Take(Pooler.i.Gem1List);
         gem.GetComponent<RectTransform>().anchoredPosition = new Vector2(900, TestGame.HookY);
-        gem.GetComponent<Gem>().StartFalling();
         GameObject rock = TestGame.Take(Pooler.i.LRock1List);
         rock.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, TestGame.HookY - 2000);
 

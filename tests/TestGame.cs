@@ -83,6 +83,8 @@ public class TestGame
     {
         GameObject obj = Pooler.i.GetInactiveObjFromList(pool);
         obj.SetActive(true);
+        // Gems and trash sink, as the spawner starts them.
+        obj.GetComponent<AbstractFallingObject>()?.StartFalling();
         return obj;
     }
 
