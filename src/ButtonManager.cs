@@ -22,6 +22,8 @@ public class ButtonManager : MonoBehaviour
     }
 
     Window windowState;
+    // The window that settings opened over, which closing them returns to.
+    Window windowBelowSettings;
 
     [SerializeField] Button bucketButton;
     [SerializeField] Button depthButton;
@@ -318,6 +320,7 @@ public class ButtonManager : MonoBehaviour
             GameController.i.SetGameState(GameController.GameState.Paused);
             Time.timeScale = 0;
         }
+        windowBelowSettings = windowState;
         windowState = Window.Settings;
         UiManager.i.SettingsWindowActivate();
     }
@@ -326,14 +329,14 @@ public class ButtonManager : MonoBehaviour
     {
         SoundManager.i.PlayClickSound();
 
-        // Closing settings resumes play whenever the state is Paused, including a pause entered
-        // before settings opened.
-        if (GameController.i.GetGameState().Equals(GameController.GameState.Paused))
+        // Closing settings resumes play when they paused it; over the pause window, the pause
+        // stays.
+        if (GameController.i.GetGameState().Equals(GameController.GameState.Paused) && !windowBelowSettings.Equals(Window.Pause))
         {
             GameController.i.SetGameState(GameController.GameState.Running);
             Time.timeScale = 1;
         }
-        windowState = Window.Default;
+        windowState = windowBelowSettings;
         UiManager.i.SettingsWindowActivate();
     }
 

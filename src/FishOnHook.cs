@@ -23,8 +23,7 @@ public class FishOnHook : MonoBehaviour
         spriteRenderer = GetComponent<SpriteRenderer>();
         rect = GetComponent<Transform>();
 
-        // Integer Range excludes the upper bound, so the start angle is -140 to -40 and never
-        // exactly -90.
+        // Integer Range excludes the upper bound, so the start angle is -140 to -40.
         randomAngle = Random.Range(-140, -39);
         rect.eulerAngles = new Vector3(0, 0, randomAngle);
 
@@ -59,7 +58,7 @@ public class FishOnHook : MonoBehaviour
             {
                 // eulerAngles reads back in 0-360, so -60 is seen as 300 and -120 as 240 before
                 // the first swing.
-                if (randomAngle > -90f)
+                if (randomAngle >= -90f)
                 {
                     rect.eulerAngles = Vector3.MoveTowards(rect.eulerAngles, new Vector3(0, 0, 250), randomWiggleSpeed);
                 }

@@ -167,12 +167,12 @@ public class PlayerPrefsManager
     
     public void AddBucketActualValue()
     {
-        PlayerPrefs.SetInt(Key.BucketActualValue, PlayerPrefs.GetInt(Key.BucketActualValue) + 1);
+        PlayerPrefs.SetInt(Key.BucketActualValue, PlayerPrefs.GetInt(Key.BucketActualValue, 3) + 1);
     }
 
     public void RemoveBucketActualValue()
     {
-        PlayerPrefs.SetInt(Key.BucketActualValue, PlayerPrefs.GetInt(Key.BucketActualValue) - 1);
+        PlayerPrefs.SetInt(Key.BucketActualValue, PlayerPrefs.GetInt(Key.BucketActualValue, 3) - 1);
     }
 
     public int GetBucketActualValue()
